@@ -23,6 +23,7 @@ public class Ads_Manager : MonoBehaviour
     private string bannerID = "YOUR_ADMOB_BANNER_ID";
     private AdPosition bannerLargePosition = AdPosition.TopLeft;
     private string interstitialID = "YOUR_ADMOB_INTERSTITIAL_ID";
+    private string rewardedID = "YOUR_ADMOB_REWARDED_ID";
     private string unityAdID = "YOUR_UNITY_GAME_ID";
 
     bool SmallBannerOnceLoaded;
@@ -96,12 +97,15 @@ public class Ads_Manager : MonoBehaviour
         {
             bannerID = "ca-app-pub-3940256099942544/6300978111";
             interstitialID = "ca-app-pub-3940256099942544/1033173712";
+            rewardedID = "ca-app-pub-3940256099942544/5224354917";
         }
         MobileAds.Initialize(appID);
         InitUnityAds();
         RequestBanner();
         RequestLargeBanner();
         RequestInterstitial();
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.LoadAd(CreateAdRequest(), rewardedID);
     }
 
     void SetFalse()

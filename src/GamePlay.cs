@@ -46,8 +46,26 @@ public class GamePlay : MonoBehaviour {
         istime = true;
         GP = this;
 
+        //Free Mode: no countdown
+        if (PlayerPrefs.GetInt("Environment") == 1 || PlayerPrefs.GetInt("Environment") == 2)
+        {
+            istime = false;
+            LoadGreenTerrain();
+            Road1.SetActive(true);
+            if (PlayerPrefs.GetInt("Environment") == 2)
+            {
+                RenderSettings.fog = true;
+            }
+        }
+        else if (PlayerPrefs.GetInt("Environment") == 3)
+        {
+            istime = false;
+            LoadSnowTerrain();
+            Road2.SetActive(true);
+            Road2.GetComponent<MeshRenderer>().material = SnowRoad;
+        }
         //Level1
-        if (PlayerPrefs.GetInt("Level") == 1)
+        else if (PlayerPrefs.GetInt("Level") == 1)
         {
             //Terrains
             LoadTerrain();
@@ -274,6 +292,7 @@ public class GamePlay : MonoBehaviour {
             other.gameObject.SetActive(false);
             StartCoroutine("FinishTime");
             StopCoroutine("TimeLeft");
+            istime = false;
 
             UnlockLevels();
         }

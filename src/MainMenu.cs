@@ -588,7 +588,7 @@ public void OnBackLevelButtonClick(){
 
     public void LockCarsAndLevels()
    {
-		if(k > 30)
+		if(k >= 30)
 		{
 			Debug.Log ("afdaf");
 			LevelButtons [1].enabled = true;

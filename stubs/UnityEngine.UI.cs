@@ -1,0 +1,14 @@
+// Stand-in for Unity UI (namespace UnityEngine.UI): a Text holds its string; a Button runs what the host
+// wired to onClick when the player presses it.
+namespace UnityEngine.UI
+{
+	public class Text : Behaviour
+	{
+		public string text = "";
+	}
+
+	public class Button : Behaviour
+	{
+		public System.Action onClick;
+	}
+}
