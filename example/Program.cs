@@ -2,12 +2,14 @@
 // "TimeBonus" as the scripts' fields ask, in the state of a new install, loads the one that the first
 // argument names (MainMenu by default) and reads the player's input from standard input, a command a line:
 //   click NAME | key NAME | wait SECONDS | enter NAME | send NAME METHOD [INT] | show
-// Arguments after the scene tell of the device: offline (no internet), no-unity-ads (Unity Ads unsupported).
+// Arguments after the scene tell of the device: offline (no internet), no-unity-ads (Unity Ads unsupported),
+// ad-click (the player clicks each AdMob interstitial, which leaves the game, then comes back and closes it).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
 using UnityEngine.Audio;
 using UnityEngine.UI;
@@ -21,6 +23,7 @@ static class Program
 		if (args.Contains ("offline"))
 			Application.internetReachability = NetworkReachability.NotReachable;
 		Advertisement.isSupported = !args.Contains ("no-unity-ads");
+		InterstitialAd.clicked = args.Contains ("ad-click");
 		Engine.Register ("MainMenu", MainMenuScene);
 		Engine.Register ("GamePlay", GamePlayScene);
 		Engine.Register ("TimeBonus", TimeBonusScene);

@@ -105,6 +105,7 @@ public class Ads_Manager : MonoBehaviour
         RequestLargeBanner();
         RequestInterstitial();
         rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
         rewardBasedVideo.LoadAd(CreateAdRequest(), rewardedID);
     }
 
@@ -204,7 +205,8 @@ public class Ads_Manager : MonoBehaviour
     /// </summary>
     public void DestroySmallBanner()
     {
-        smallbannerView.Destroy();
+        if (smallbannerView != null)
+            smallbannerView.Destroy();
     }
 
     /// <summary>
@@ -212,7 +214,8 @@ public class Ads_Manager : MonoBehaviour
     /// </summary>
     public void DestroyLargeBanner()
     {
-        largebannerView.Destroy();
+        if (largebannerView != null)
+            largebannerView.Destroy();
     }
 
     /// <summary>
@@ -254,7 +257,7 @@ public class Ads_Manager : MonoBehaviour
     /// </summary>
     public void ShowRewardBasedVideo()
     {
-        if (rewardBasedVideo.IsLoaded())
+        if (IsInternetConnection() && CheckInitialization() && rewardBasedVideo.IsLoaded())
         {
             rewardBasedVideo.Show();
         }
@@ -324,6 +327,12 @@ public class Ads_Manager : MonoBehaviour
         interstitial.OnAdFailedToLoad -= HandleInterstitialFailedToLoad;
         interstitial.OnAdClosed -= HandleInterstitialClosed;
         interstitial.OnAdLeavingApplication -= HandleInterstitialLeftApplication;
+        RequestInterstitial();
+    }
+
+    public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)
+    {
+        rewardBasedVideo.LoadAd(CreateAdRequest(), rewardedID);
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ public class GetTime : MonoBehaviour {
     {
         timeLeft = GameObject.FindGameObjectWithTag("TimeText");
 
-        StartCoroutine("TimeLeft");
+        timeLeft.GetComponent<Text>().StartCoroutine(TimeLeft());
 	}
 	
 	void OnTriggerEnter(Collider other)

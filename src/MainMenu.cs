@@ -625,20 +625,20 @@ public void OnBackLevelButtonClick(){
 			LevelButtons [14].enabled = true;
 			LevelButtons [14].transform.Find ("LockImage").gameObject.SetActive (false);
 
-			PlayerPrefs.SetInt ("Level",2);
-			PlayerPrefs.SetInt ("Level",3);
-			PlayerPrefs.SetInt ("Level",4);
-			PlayerPrefs.SetInt ("Level",5);
-			PlayerPrefs.SetInt ("Level",6);
-			PlayerPrefs.SetInt ("Level",7);
-			PlayerPrefs.SetInt ("Level",8);
-			PlayerPrefs.SetInt ("Level",9);
-			PlayerPrefs.SetInt ("Level",10);
-			PlayerPrefs.SetInt ("Level",11);
-			PlayerPrefs.SetInt ("Level",12);
-			PlayerPrefs.SetInt ("Level",13);
-			PlayerPrefs.SetInt ("Level",14);
-			PlayerPrefs.SetInt ("Level",15);
+			PlayerPrefs.SetString ("LevelTwoUnlock", "T");
+			PlayerPrefs.SetString ("LevelThreeUnlock", "T");
+			PlayerPrefs.SetString ("LevelFourUnlock", "T");
+			PlayerPrefs.SetString ("LevelFiveUnlock", "T");
+			PlayerPrefs.SetString ("LevelSixUnlock", "T");
+			PlayerPrefs.SetString ("LevelSevenUnlock", "T");
+			PlayerPrefs.SetString ("LevelEightUnlock", "T");
+			PlayerPrefs.SetString ("LevelNineUnlock", "T");
+			PlayerPrefs.SetString ("LevelTenUnlock", "T");
+			PlayerPrefs.SetString ("LevelElevenUnlock", "T");
+			PlayerPrefs.SetString ("LevelTwelveUnlock", "T");
+			PlayerPrefs.SetString ("LevelThirteenUnlock", "T");
+			PlayerPrefs.SetString ("LevelFourteenUnlock", "T");
+			PlayerPrefs.SetString ("LevelFifteenUnlock", "T");
 
 			PlayerPrefs.SetString ("HummerRedUnlock", "T");
 			PlayerPrefs.SetString("HummerYellowUnlock","T");

@@ -1,5 +1,6 @@
 // Stand-in for Google Mobile Ads (namespace GoogleMobileAds.Api): no network. A load succeeds at once; an ad
-// shown, hidden or destroyed is a line on standard output; an interstitial closes after it was shown.
+// shown, hidden or destroyed is a line on standard output; an interstitial or a rewarded video closes after it
+// was shown.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -52,6 +53,9 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
+		// Set by the host: the player clicks each interstitial, which leaves the app, and closes it on return.
+		public static bool clicked;
+
 		public InterstitialAd (string adUnitId) { }
 
 		public void LoadAd (AdRequest request)
@@ -66,6 +70,8 @@ namespace GoogleMobileAds.Api
 		{
 			loaded = false;
 			Console.WriteLine ("AdMob interstitial shown");
+			if (clicked)
+				OnAdLeavingApplication?.Invoke (this, EventArgs.Empty);
 			OnAdClosed?.Invoke (this, EventArgs.Empty);
 		}
 	}
@@ -74,6 +80,7 @@ namespace GoogleMobileAds.Api
 	{
 		public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd ();
 		bool loaded;
+		public event EventHandler<EventArgs> OnAdClosed;
 
 		public void LoadAd (AdRequest request, string adUnitId) { loaded = true; }
 
@@ -83,6 +90,7 @@ namespace GoogleMobileAds.Api
 		{
 			loaded = false;
 			Console.WriteLine ("AdMob rewarded video shown");
+			OnAdClosed?.Invoke (this, EventArgs.Empty);
 		}
 	}
 }

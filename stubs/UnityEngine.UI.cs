@@ -2,7 +2,7 @@
 // wired to onClick when the player presses it.
 namespace UnityEngine.UI
 {
-	public class Text : Behaviour
+	public class Text : MonoBehaviour
 	{
 		public string text = "";
 	}

@@ -206,9 +206,13 @@ namespace UnityEngine
 		internal bool awake, started;
 		readonly List<Pending> routines = new List<Pending> (), invokes = new List<Pending> ();
 
-		public void StartCoroutine (string methodName)
+		public void StartCoroutine (string methodName) { Begin (methodName, (IEnumerator)Method (methodName).Invoke (this, null)); }
+
+		public void StartCoroutine (IEnumerator routine) { Begin (null, routine); }
+
+		void Begin (string name, IEnumerator routine)
 		{
-			var p = new Pending { name = methodName, routine = (IEnumerator)Method (methodName).Invoke (this, null) };
+			var p = new Pending { name = name, routine = routine };
 			routines.Add (p);
 			Resume (p);
 		}

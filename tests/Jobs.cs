@@ -178,23 +178,26 @@ public class Jobs
 	{
 		Check (Repeat ("click UnlockAll", 30) + ";click Play", "    Level2 (disabled)");
 		Check (UnlockAll + "click Play;click NextLevelbtn", "    Level15", "      LockImage;    Level15 (disabled)");
+		Check (UnlockAll + Level1 + "enter BaseCollider;wait 2;click FailNext;click NextLevelbtn", "    Level15", "      LockImage;    Level15 (disabled)");
 		Check (UnlockAll + "click Play;click Level1;click NextJeep;click NextJeep", "HummerYellow;  PlayBtn", "  LockImageForCar");
 	}
 
 	[Fact]
 	public void AdsShowAsAsked ()
 	{
-		const string ads = "send Ads_Manager ShowInterstitial;send Ads_Manager ShowInterstitial;send Ads_Manager ShowRewardBasedVideo;" +
+		const string ads = "send Ads_Manager ShowInterstitial;send Ads_Manager ShowInterstitial;send Ads_Manager ShowRewardBasedVideo;send Ads_Manager ShowRewardBasedVideo;" +
 			"send Ads_Manager Show_Unity;send Ads_Manager ShowUnityRewardedVideoAd;send Ads_Manager Show_Unity_Admob;" +
 			"send Ads_Manager ShowLargeAdmobBanner;send Ads_Manager HideLargeAdmobBanner;send Ads_Manager DestroyLargeBanner;" +
 			"send Ads_Manager HideSmallAdmobBanner;send Ads_Manager DestroySmallBanner";
 		Assert.Equal ("AdMob Banner banner hidden\nAdMob MediumRectangle banner hidden\nAdMob Banner banner shown\n" +
-			"AdMob interstitial shown\nAdMob interstitial shown\nAdMob rewarded video shown\n" +
+			"AdMob interstitial shown\nAdMob interstitial shown\nAdMob rewarded video shown\nAdMob rewarded video shown\n" +
 			"Unity Ads: video shown\nUnity Ads: rewardedVideo shown\nUnity Ads: video shown\n" +
 			"AdMob MediumRectangle banner shown\nAdMob MediumRectangle banner hidden\nAdMob MediumRectangle banner destroyed\n" +
 			"AdMob Banner banner hidden\nAdMob Banner banner destroyed\n", Play (ads));
 		Assert.EndsWith ("shown\nAdMob interstitial shown\n", Play ("send Ads_Manager Show_Unity_Admob", "MainMenu no-unity-ads"));
-		Assert.Equal ("", Play ("send Ads_Manager ShowInterstitial;send Ads_Manager Show_Unity_Admob;send Ads_Manager Show_Unity", "MainMenu offline"));
+		Assert.EndsWith ("shown\nAdMob interstitial shown\nAdMob interstitial shown\n", Play ("send Ads_Manager ShowInterstitial;send Ads_Manager ShowInterstitial", "MainMenu ad-click"));
+		Assert.Equal ("", Play ("send Ads_Manager ShowInterstitial;send Ads_Manager Show_Unity_Admob;send Ads_Manager Show_Unity;send Ads_Manager ShowRewardBasedVideo;" +
+			"send Ads_Manager DestroySmallBanner;send Ads_Manager DestroyLargeBanner", "MainMenu offline"));
 	}
 
 	[Fact]
@@ -202,6 +205,6 @@ public class Jobs
 	{
 		Check ("wait 1", "TimeText: 49;TimeBonus", "", "TimeBonus");
 		Check ("wait 60", "TimeText: 0", "", "TimeBonus");
-		Check ("enter TimeBonus", "Player", "TimeBonus", "TimeBonus");
+		Check ("wait 3;enter TimeBonus;wait 2", "Player;TimeText: 75", "TimeBonus", "TimeBonus");
 	}
 }
