@@ -17,7 +17,7 @@ public class MainMenu : MonoBehaviour {
 
 	public GameObject SpeakerOn , SpeakerOff;
 
-	int i =0, j=0 , k=0 ;
+	int i =0, j=0 , unlockAllTaps=0 ;
 
 	private bool isSoundOn = true;
 
@@ -588,7 +588,7 @@ public void OnBackLevelButtonClick(){
 
     public void LockCarsAndLevels()
    {
-		if(k >= 30)
+		if(unlockAllTaps >= 30)
 		{
 			Debug.Log ("afdaf");
 			LevelButtons [1].enabled = true;
@@ -646,6 +646,6 @@ public void OnBackLevelButtonClick(){
 			Environments [0].enabled = true;
 			Environments [1].enabled = true;
 		}
-		k++;
+		unlockAllTaps++;
 	}
 }
