@@ -141,7 +141,7 @@ static class Program
 
 		var levels = Make ("LevelsPanel", canvas, false);
 		var levelNames = Enumerable.Range (1, 15).Select (n => "Level" + n).ToArray ();
-		for (int n = 1; n <= 15; n++) {
+		for (int n = 1; n <= levelNames.Length; n++) {
 			int level = n;
 			var button = Menu (levelNames [n - 1], levels, () => menu.OpenLevel (level));
 			button.enabled = n == 1;

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 // Each test plays the game as a player does: the start (example/) with typed commands, ';' between them.
-public class Jobs
+public class PlayTests
 {
 	const string Level1 = "click Play;click Level1;click PlayBtn;";
 
